@@ -268,7 +268,7 @@ public class CoroutineHelper : MonoBehaviour
     {
         var form = new WWWForm();
         string str = parameters[1].ToString();
-        form.AddField("playerID", (int)str[0]);
+        form.AddField("playerID", str);
         UnityWebRequest request = UnityWebRequest.Post("http://127.0.0.1:8080/gameInit.do", form);
         int waitTime = 9000;
         request.SendWebRequest();

@@ -80,6 +80,7 @@ public class GameView : View
         {
             // Dispatch ViewEvent
             dispatcher.Dispatch(ViewEvent.UpdateGameModel);
+            window.btnDic["ChuButton"].gameObject.SetActive(true);
         };
         CoroutineHelper.Instance.TryStartCoroutine("DealCardsMotion", new object[] { actionAfterDealCards, UserInfo.Instance.handCards, parent });
     }

@@ -1,0 +1,9 @@
+public enum CommandEvent
+{
+    Login,
+    Register,
+    Matching,
+    GamePlay,
+    UpdateGameModel,
+    PlayCards
+}

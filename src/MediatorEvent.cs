@@ -1,0 +1,6 @@
+public enum MediatorEvent
+{
+    InitGameView,
+    BeginPlay,
+    ReadyToPlay
+}

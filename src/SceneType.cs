@@ -1,0 +1,6 @@
+public enum SceneType
+{
+    Login_Scene,
+    Main_Scene,
+    Game_Scene
+}

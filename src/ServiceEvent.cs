@@ -1,0 +1,5 @@
+public enum ServiceEvent
+{
+    CallBack,
+    PlayersReady
+}

@@ -1,0 +1,10 @@
+public enum ViewEvent
+{
+    Login,
+    Register,
+    Matching,
+    PopUp,
+    Ready,
+    UpdateGameModel,
+    PlayCard
+}
