@@ -76,6 +76,7 @@ public class CoroutineHelper : MonoBehaviour
             var filePath = Application.persistentDataPath + @"//UserModel";
             FileInfo file = new FileInfo(filePath);
             StreamWriter sw = file.CreateText();
+            if (!OperatingSystem.IsWindows()) File.SetUnixFileMode(filePath, UnixFileMode.UserRead | UnixFileMode.UserWrite);
             UserModel userModel = new UserModel(str[0], str[1]);
             string json = LitJson.JsonMapper.ToJson(userModel);
             sw.WriteLine(json);
@@ -205,6 +206,7 @@ public class CoroutineHelper : MonoBehaviour
             catch (Exception)
             {
                 Debug.LogWarning("GameModel Json格式不对");
+                sr.Close();
                 throw;
             }
             sr.Close();sr.Dispose();
@@ -249,6 +251,7 @@ public class CoroutineHelper : MonoBehaviour
             catch (Exception)
             {
                 Debug.LogWarning("GameModel Json格式不对");
+                sr.Close();
                 throw;
             }
             sr.Close(); sr.Dispose();

@@ -72,6 +72,7 @@ public class GameTests : IDisposable
     {
         Assert.Contains("UserName: alice", LogIn("secret"));
         Assert.Contains("\"alice\"", File.ReadAllText(Application.persistentDataPath + "/UserModel"));
+        Assert.Equal(UnixFileMode.UserRead | UnixFileMode.UserWrite, File.GetUnixFileMode(Application.persistentDataPath + "/UserModel"));
     }
 
     [Fact]
