@@ -36,7 +36,7 @@ public class CoroutineHelper : MonoBehaviour
             StartCoroutine(methodName, parameters);
         } catch (Exception)
         {
-            UnityEngine.Debug.LogError(methodName + "doesn't exist!");
+            Debug.LogError(methodName + "doesn't exist!");
             throw;
         }
     }

@@ -1,16 +1,17 @@
+using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class GameWindow: BaseWindow
 {
-    public GameWindow (strange.extensions.mediation.impl.View view):base(view)
+    public GameWindow (View view):base(view)
     {
         sceneType = SceneType.Game_Scene;
         windowType = WindowType.Game_Window;
         isResident = true;
     }
     
-    public override void AddListener(strange.extensions.mediation.impl.View view)
+    public override void AddListener(View view)
     {
         base.AddListener(view);
         GameView gameView = view as GameView;

@@ -19,7 +19,7 @@ public class LoginView : View {
         // if login successfully', write in local file
         StreamReader sr = new StreamReader(filePath);
         LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(sr);
-        LoginButtonOnClick(((object)jsonData["userName"]).ToString(), ((object)jsonData["psw"]).ToString());
+        LoginButtonOnClick(jsonData["userName"].ToString(), jsonData["psw"].ToString());
         sr.Close();sr.Dispose();
     }
     public void LoginButtonOnClick(string id,string psw){
