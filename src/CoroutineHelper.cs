@@ -297,7 +297,6 @@ public class CoroutineHelper : MonoBehaviour
     // 等待准备开始游戏请求
     private IEnumerator WaitGameBeginRequest(IEventDispatcher dispatcher)
     {
-        var form = new WWWForm();
         UnityWebRequest request = UnityWebRequest.Get("http://127.0.0.1:8080/hello");
         int waitTime = 9000;
         request.SendWebRequest();

@@ -66,10 +66,8 @@ public class GameView : View
         window.Txt("CurPlayerName").text = UserInfo.Instance.curPlayerModel.name;
         window.Txt("LeftPlayerName").text = UserInfo.Instance.leftPlayerModel.name;
         window.Txt("RightPlayerName").text = UserInfo.Instance.rightPlayerModel.name;
-        Text scoreText = window.Txt("ScoreText");
-        scoreText.text = gameModel.baseScore.ToString();
-        Text multipleText = window.Txt("MultipleText");
-        multipleText.text = gameModel.multiple.ToString();
+        window.Txt("ScoreText").text = gameModel.baseScore.ToString();
+        window.Txt("MultipleText").text = gameModel.multiple.ToString();
     }
 
     public void DealCardsUI()
