@@ -96,6 +96,7 @@ public class GameTests : IDisposable
     public void HeartBeatReachesTheServer()
     {
         LogIn("secret");
+        Run("wait 1");
         Assert.Contains("POST /hello id=alice&psw=secret", console.ToString());
     }
 
